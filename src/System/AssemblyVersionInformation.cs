@@ -1,4 +1,9 @@
 using System;
+using System.Reflection;
+
+[assembly: AssemblyVersion(AssemblyVersionInformation.Version)]
+[assembly: AssemblyFileVersion(AssemblyVersionInformation.Version)]
+[assembly: AssemblyInformationalVersion(AssemblyVersionInformation.Version)]
 
 namespace System
 {
