@@ -61,6 +61,11 @@ namespace GasKit
 		/// </summary>
 		public static readonly string CanonicalUrl = "https://analytics.gasvendor.example/analytics";
 
+		/// <summary>
+		/// The Refit settings of every client: the models are written for Newtonsoft.Json.
+		/// </summary>
+		internal static readonly RefitSettings Settings = new RefitSettings(new NewtonsoftJsonContentSerializer());
+
 		/// <returns>The scheme and token, if there are any, for authentication</returns>
 		public GasClient(Func<Task<Tuple<string,string>>> getSchemeAndTokenn): this(new HttpClient(new AuthenticatedHttpClientHandler(getSchemeAndTokenn)){BaseAddress=new Uri(CanonicalUrl)})
 		{
@@ -71,9 +76,9 @@ namespace GasKit
 		/// </summary>
 		public GasClient(HttpClient client)
 		{
-			HealthCheck = RestService.For<IHealthCheckApi>(client); 
-			Event = RestService.For<IEventApi>(client);
-			Events = RestService.For<IEventsApi>(client);
+			HealthCheck = RestService.For<IHealthCheckApi>(client, Settings); 
+			Event = RestService.For<IEventApi>(client, Settings);
+			Events = RestService.For<IEventsApi>(client, Settings);
 		}
 
 		/// <summary>

@@ -39,7 +39,7 @@ namespace GasKit.Client
 		        baseUrl = baseUrl.Substring(0, baseUrl.LastIndexOf("/"));
 		    }
 
-			Api = RestService.For<IEventApi>(new Uri(baseUrl).AbsoluteUri);
+			Api = RestService.For<IEventApi>(new Uri(baseUrl).AbsoluteUri, GasClient.Settings);
 			UserAgent = userAgent;
 
             Logger.Debug("Initialized with Url [{0}] userAgent [{1}]", baseUrl, userAgent);

@@ -40,7 +40,7 @@ namespace GasKit.Client
 		        baseUrl = baseUrl.Substring(0, baseUrl.LastIndexOf("/"));
 		    }
 
-			Api = RestService.For<IEventsApi>(new Uri(baseUrl).AbsoluteUri);
+			Api = RestService.For<IEventsApi>(new Uri(baseUrl).AbsoluteUri, GasClient.Settings);
         	UserAgent = userAgent;
 
             Logger.Debug("Initialized with Url [{0}] userAgent [{1}]", baseUrl, userAgent);

@@ -43,7 +43,7 @@ namespace GasKit.Client
 		        baseUrl = baseUrl.Substring(0, baseUrl.LastIndexOf("/"));
 		    }
 
-            Api = RestService.For<IHealthCheckApi>(new Uri(baseUrl).AbsoluteUri);
+            Api = RestService.For<IHealthCheckApi>(new Uri(baseUrl).AbsoluteUri, GasClient.Settings);
         	UserAgent = userAgent;
 
             Logger.Debug("Initialized with Url [{0}] userAgent [{1}]", baseUrl, userAgent);
