@@ -19,9 +19,13 @@ namespace System
 
 		internal static void ArgumentNotNullOrWhitespace(Expression<Func<string>> argument)
 		{
-			ArgumentNotNull(argument);
+			var value = argument.Compile()();
+			if (value == null)
+			{
+				throw new ArgumentNullException(NameOf(argument));
+			}
 
-			if (string.IsNullOrWhiteSpace(argument.Compile()()))
+			if (string.IsNullOrWhiteSpace(value))
 			{
 				throw new ArgumentException("Value cannot be empty or whitespace.", NameOf(argument));
 			}
