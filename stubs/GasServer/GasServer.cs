@@ -93,8 +93,8 @@ namespace Stubs
 				else if (request.HttpMethod == "POST" && path.EndsWith("/analytics/event"))
 				{
 					var gasEvent = JsonDocument.Parse(request.InputStream).RootElement.Clone();
-					Store(gasEvent);
 					done = string.Format("stored event {0}", gasEvent.GetProperty("name"));
+					Store(gasEvent);
 					reply = JsonSerializer.Serialize(new { responseMessage = done });
 				}
 				else if (request.HttpMethod == "POST" && path.EndsWith("/analytics/events"))
