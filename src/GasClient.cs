@@ -59,7 +59,7 @@ namespace GasKit
 		/// <summary>
 		/// Base address used by the delegate-based constructor.
 		/// </summary>
-		public static readonly string CanonicalUrl = "https://analytics.gasvendor.example/analytics";
+		public static readonly string CanonicalUrl = "https://analytics.gasvendor.example/";
 
 		/// <summary>
 		/// The Refit settings of every client: the models are written for Newtonsoft.Json.
