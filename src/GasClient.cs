@@ -67,7 +67,7 @@ namespace GasKit
 		internal static readonly RefitSettings Settings = new RefitSettings(new NewtonsoftJsonContentSerializer());
 
 		/// <returns>The scheme and token, if there are any, for authentication</returns>
-		public GasClient(Func<Task<Tuple<string,string>>> getSchemeAndTokenn): this(new HttpClient(new AuthenticatedHttpClientHandler(getSchemeAndTokenn)){BaseAddress=new Uri(CanonicalUrl)})
+		public GasClient(Func<Task<Tuple<string,string>>> getSchemeAndToken): this(new HttpClient(new AuthenticatedHttpClientHandler(getSchemeAndToken)){BaseAddress=new Uri(CanonicalUrl)})
 		{
 		}
 		/// <summary>
