@@ -20,7 +20,7 @@ namespace GasKit.Model.Request
 		/// <param name="user">User is used to identify a particular user of an </param>
 		/// <param name="serverTime">An instance in time, from the server generating the event, when the event was created</param>
 		public GasEvent(string name, string server, string product, string user, DateTime serverTime):
-			this(name,server,product,user,(long)serverTime.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds)
+			this(name,server,product,user,(long)serverTime.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds)
 		{
 		}
 
@@ -87,7 +87,7 @@ namespace GasKit.Model.Request
                 user,
                 session,
 
-                (long)serverTime.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds,
+                (long)serverTime.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds,
 
                 sen,
 
