@@ -28,7 +28,7 @@ namespace GasKit.Client
         {
             // Builds one request function per interface method when the object is constructed, and
             // each stub method looks its function up by name.
-            methodImpls = typeof(IEventApi).GetMethods().Select(m => m.Name).ToDictionary(k => k, v => (Func<HttpClient, object[], object>)requestBuilder.BuildRestResultFuncForMethod(v));
+            methodImpls = typeof(IEventApi).GetMethods().Select(m => m.Name).ToDictionary(k => k, v => requestBuilder.BuildRestResultFuncForMethod(v));
             Client = client;
         }
 
