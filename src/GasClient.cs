@@ -30,12 +30,10 @@ namespace GasKit
 
 		protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)
 		{
-			AuthenticationHeaderValue auth = request.Headers.Authorization;
-
 			// The delegate runs once per request, so a refreshed token is picked up without
 			// rebuilding the client. A null tuple leaves any existing header untouched.
 			var schemeAndToken = await getSchemeAndToken().ConfigureAwait(false);
-			if (auth != null && schemeAndToken is null)
+			if (request.Headers.Authorization != null && schemeAndToken is null)
 			{
 				Logger.Debug("Request has Authentication Header, but no Scheme or Token provided");
 			}
