@@ -80,9 +80,9 @@ namespace GasKit
 		}
 
 		/// <summary>
-		/// The details of what HealthCheck stuffs we population
+		/// The component that checks the health of GAS
 		/// </summary>
-		public Client.IHealthCheckApi HealthCheck
+		public IHealthCheckApi HealthCheck
 		{
 			get;
 		}
